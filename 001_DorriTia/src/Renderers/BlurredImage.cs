@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace DorriTia.Renderers
+{
+    public class BlurredImage : Image
+    {
+        public BlurredImage()
+        {
+        }
+    }
+}

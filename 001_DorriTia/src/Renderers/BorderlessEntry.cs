@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace DorriTia.Renderers
+{
+    public class BorderlessEntry: Entry
+    {
+        public BorderlessEntry()
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using Ixmenia.Shared;
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DorriTia.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class StudentFeedback : ContentPage
+    {
+        Teachers teachers;
+
+        public StudentFeedback(Teachers rs)
+        {
+            InitializeComponent();
+
+            teachers = rs;
+            viewModel.Teacher = rs;
+
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            viewModel.LoadStudentFeedbackCommand.Execute(null);
+
+            lbltname.Text = teachers.EmNm;
+        }
+
+        async void ToolbarItem_Clicked(object sender, EventArgs e)
+        {
+            await DisplayAlert(Title, "Send Feedback", "YES", "NO");
+        }
+    }
+}
