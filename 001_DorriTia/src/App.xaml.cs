@@ -1,6 +1,5 @@
 using DorriTia.Services;
 using DorriTia.Views;
-using IxmeniaMobile_Common.LoginObj;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
 using System;

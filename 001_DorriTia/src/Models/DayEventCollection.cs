@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 
 namespace DorriTia.Models

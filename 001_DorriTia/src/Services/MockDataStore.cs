@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using TaskStatus = Ixmenia.Shared.TaskStatus;
 using Xamarin.Essentials;
 
 namespace DorriTia.Services
@@ -20,9 +19,9 @@ namespace DorriTia.Services
         //Live
         public string RestUrl = "https://medical.college.example";
 
-        public readonly string RestUrl1 = "https://medical.college.example";
-        public readonly string RestUrl2 = "https://nursing.college.example";
-        public readonly string RestUrl3 = "https://teaching.college.example";
+        public readonly string RestUrl1 = Environment.GetEnvironmentVariable("DORRITIA_MEDICAL_URL") ?? "https://medical.college.example";
+        public readonly string RestUrl2 = Environment.GetEnvironmentVariable("DORRITIA_NURSING_URL") ?? "https://nursing.college.example";
+        public readonly string RestUrl3 = Environment.GetEnvironmentVariable("DORRITIA_TEACHING_URL") ?? "https://teaching.college.example";
 
         /// <summary>
         /// Method for dynamic url bind based on admin selection

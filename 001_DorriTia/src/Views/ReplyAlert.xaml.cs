@@ -27,6 +27,7 @@ namespace DorriTia.Views
         {
             InitializeComponent();
             _alert = obj;
+            mediaService = DependencyService.Get<IMediaService>();
             lblmes.Text = _alert.Msg;
             lbltitle.Text = _alert.Title;
             viewModel.Stureply = new Stureply();

@@ -24,7 +24,7 @@ namespace DorriTia.Views
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
             // Save the note and show an alert to the user
-            if (viewModel.DailyNotesRecord.Stunotes.Length < 10)
+            if ((viewModel.DailyNotesRecord.Stunotes?.Length ?? 0) < 10)
             {
                 await DisplayAlert("Alert", "Please enter a note.", "OK");
             }

@@ -2,7 +2,6 @@ using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
-using Xamarin.Forms.Shapes;
 using Xamarin.Forms.Xaml;
 using System.IO;
 using DorriTia.ViewModels;

@@ -1,0 +1,8 @@
+namespace Ixmenia.Shared
+{
+    public class ChangePassword
+    {
+        public string Id { get; set; }
+        public string NewPassword { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ixmenia.Shared
+{
+    /// <summary>
+    /// Posted by MockDataStore.UpdateDeviceId, which no screen calls: no member is read or set.
+    /// </summary>
+    public class UserInfo
+    {
+    }
+}

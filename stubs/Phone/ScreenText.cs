@@ -1,0 +1,259 @@
+// Part of the phone stand-in (Xamarin.Forms' renderers): draws elements as lines of text and numbers
+// what a user can act on; each number's action takes the typed text, or null for a tap.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+
+namespace Phone
+{
+    public class ScreenText
+    {
+        readonly List<string> lines = new List<string>();
+        readonly ConditionalWeakTable<ItemsView, List<KeyValuePair<object, View>>> itemViews;
+
+        public ScreenText(ConditionalWeakTable<ItemsView, List<KeyValuePair<object, View>>> itemViews)
+        {
+            this.itemViews = itemViews;
+        }
+
+        public List<Action<string>> Targets { get; } = new List<Action<string>>();
+
+        public override string ToString() => string.Join(Environment.NewLine, lines);
+
+        public void Line(int indent, string text) => lines.Add(new string(' ', indent * 2) + text);
+
+        public int Add(Action<string> act)
+        {
+            Targets.Add(act);
+            return Targets.Count;
+        }
+
+        public void Walk(Element element, int indent)
+        {
+            if (!(element is VisualElement visual) || !visual.IsVisible)
+            {
+                return;
+            }
+            switch (element)
+            {
+                case Label label:
+                    var text = label.FormattedText?.ToString() ?? label.Text;
+                    if (!string.IsNullOrWhiteSpace(text))
+                    {
+                        Line(indent, Tappable(label) ? $"[{Add(label, _ => Tap(label))}] {text}" : text);
+                    }
+                    return;
+                case Button button:
+                    Line(indent, $"[{Add(button, _ => ((IButtonController)button).SendClicked())}] [ {button.Text} ]{Off(button)}");
+                    return;
+                case ImageButton imageButton:
+                    Line(indent, $"[{Add(imageButton, _ => ((IButtonController)imageButton).SendClicked())}] [ {Name(imageButton.Source)} ]{Off(imageButton)}");
+                    return;
+                case Entry entry:
+                    Input(entry, entry.Placeholder, entry.IsPassword, indent, entry.SendCompleted);
+                    return;
+                case Editor editor:
+                    Input(editor, editor.Placeholder, false, indent, editor.SendCompleted);
+                    return;
+                case SearchBar searchBar:
+                    Input(searchBar, searchBar.Placeholder, false, indent, ((ISearchBarController)searchBar).OnSearchButtonPressed);
+                    return;
+                case Picker picker:
+                    var choices = string.Join("  ", picker.Items.Select((choice, i) => $"{i + 1}) {choice}"));
+                    var chosen = picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "-";
+                    Line(indent, $"[{Add(picker, t => picker.SelectedIndex = Choice(picker.Items, t))}] {picker.Title}: {chosen}{Off(picker)}   choices: {choices}");
+                    return;
+                case DatePicker datePicker:
+                    Line(indent, $"[{Add(datePicker, t => datePicker.Date = DateTime.Parse(Need(t), CultureInfo.InvariantCulture))}] date: {datePicker.Date.ToString(datePicker.Format)}{Off(datePicker)}");
+                    return;
+                case TimePicker timePicker:
+                    Line(indent, $"[{Add(timePicker, t => timePicker.Time = DateTime.Parse(Need(t), CultureInfo.InvariantCulture).TimeOfDay)}] time: {DateTime.Today.Add(timePicker.Time).ToString(timePicker.Format)}{Off(timePicker)}");
+                    return;
+                case RadioButton radio:
+                    var content = radio.Content is Label radioLabel ? radioLabel.Text : radio.Content;
+                    Line(indent, $"[{Add(radio, _ => radio.IsChecked = true)}] ({(radio.IsChecked ? "o" : " ")}) {content}{Off(radio)}");
+                    return;
+                case CheckBox checkBox:
+                    Line(indent, $"[{Add(checkBox, _ => checkBox.IsChecked = !checkBox.IsChecked)}] [{(checkBox.IsChecked ? "x" : " ")}]{Off(checkBox)}");
+                    return;
+                case Switch toggle:
+                    Line(indent, $"[{Add(toggle, _ => toggle.IsToggled = !toggle.IsToggled)}] switch {(toggle.IsToggled ? "on" : "off")}{Off(toggle)}");
+                    return;
+                case ActivityIndicator indicator:
+                    if (indicator.IsRunning)
+                    {
+                        Line(indent, "(working...)");
+                    }
+                    return;
+                case WebView webView:
+                    Line(indent, $"(web page {(webView.Source as UrlWebViewSource)?.Url})");
+                    return;
+                case ItemsView itemsView:
+                    Items(itemsView, indent);
+                    return;
+            }
+            IEnumerable<Element> children = ((IElementController)element).LogicalChildren;
+            if (element is Grid)
+            {
+                children = children.OrderBy(c => Grid.GetRow(c)).ThenBy(c => Grid.GetColumn(c));
+            }
+            if (element is View view && Tappable(view))
+            {
+                var start = lines.Count;
+                foreach (var child in children.ToList())
+                {
+                    Walk(child, indent + 1);
+                }
+                Mark(start, indent, Add(view, _ => Tap(view)), "");
+                return;
+            }
+            foreach (var child in children.ToList())
+            {
+                Walk(child, indent);
+            }
+        }
+
+        void Items(ItemsView itemsView, int indent)
+        {
+            var items = itemsView.ItemsSource?.Cast<object>().ToList() ?? new List<object>();
+            if (items.Count == 0)
+            {
+                if (itemsView.EmptyView is View emptyView)
+                {
+                    Walk(emptyView, indent);
+                }
+                else if (itemsView.EmptyView != null)
+                {
+                    Line(indent, itemsView.EmptyView.ToString());
+                }
+                return;
+            }
+            var selectable = itemsView as SelectableItemsView;
+            foreach (var item in items)
+            {
+                var start = lines.Count;
+                var view = ItemView(itemsView, item);
+                if (view == null)
+                {
+                    Line(indent + 1, item?.ToString());
+                }
+                else
+                {
+                    Walk(view, indent + 1);
+                }
+                if (selectable != null && selectable.SelectionMode != SelectionMode.None)
+                {
+                    var selected = Equals(selectable.SelectedItem, item) || (selectable.SelectedItems?.Contains(item) ?? false);
+                    Mark(start, indent, Add(selectable, _ => Select(selectable, item)), selected ? "* " : "");
+                }
+            }
+        }
+
+        View ItemView(ItemsView itemsView, object item)
+        {
+            var views = itemViews.GetOrCreateValue(itemsView);
+            foreach (var pair in views)
+            {
+                if (Equals(pair.Key, item))
+                {
+                    return pair.Value;
+                }
+            }
+            var template = itemsView.ItemTemplate;
+            if (template is DataTemplateSelector selector)
+            {
+                template = selector.SelectTemplate(item, itemsView);
+            }
+            var view = template?.CreateContent() as View;
+            if (view != null)
+            {
+                view.BindingContext = item;
+                view.Parent = itemsView;
+                views.Add(new KeyValuePair<object, View>(item, view));
+            }
+            return view;
+        }
+
+        static void Select(SelectableItemsView view, object item)
+        {
+            if (view.SelectionMode == SelectionMode.Single)
+            {
+                view.SelectedItem = item;
+            }
+            else if (!view.SelectedItems.Remove(item))
+            {
+                view.SelectedItems.Add(item);
+            }
+        }
+
+        void Mark(int start, int indent, int number, string prefix)
+        {
+            if (lines.Count == start)
+            {
+                Line(indent, $"[{number}] {prefix}(tap)");
+            }
+            else
+            {
+                lines[start] = new string(' ', indent * 2) + $"[{number}] {prefix}" + lines[start].TrimStart();
+            }
+        }
+
+        void Input(InputView input, string placeholder, bool password, int indent, Action enter)
+        {
+            var text = string.IsNullOrEmpty(input.Text) ? "_" : password ? new string('*', input.Text.Length) : input.Text;
+            var number = Add(input, t =>
+            {
+                if (t == null)
+                {
+                    enter();
+                }
+                else
+                {
+                    input.Text = t;
+                }
+            });
+            Line(indent, $"[{number}] {placeholder}: {text}{Off(input)}");
+        }
+
+        int Add(VisualElement element, Action<string> act)
+        {
+            return Add(t =>
+            {
+                if (!element.IsEnabled)
+                {
+                    throw new InvalidOperationException("that one is disabled");
+                }
+                act(t);
+            });
+        }
+
+        static bool Tappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
+
+        static void Tap(View view)
+        {
+            foreach (var gesture in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+            {
+                gesture.SendTapped(view);
+            }
+        }
+
+        static int Choice(IList<string> choices, string text)
+        {
+            var index = choices.IndexOf(choices.FirstOrDefault(c => string.Equals(c, Need(text), StringComparison.OrdinalIgnoreCase)));
+            if (index < 0 && (!int.TryParse(text, out index) || --index < 0 || index >= choices.Count))
+            {
+                throw new ArgumentException($"no choice '{text}'");
+            }
+            return index;
+        }
+
+        static string Need(string text) => text ?? throw new ArgumentException("give the choice or text after the number");
+
+        static string Off(VisualElement element) => element.IsEnabled ? "" : " (disabled)";
+
+        public static string Name(ImageSource source) => source is FileImageSource file ? file.File : source is UriImageSource uri ? uri.Uri?.ToString() : "image";
+    }
+}

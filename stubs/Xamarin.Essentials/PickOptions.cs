@@ -1,0 +1,7 @@
+// Stands in for Xamarin.Essentials.PickOptions (the app passes none).
+namespace Xamarin.Essentials
+{
+    public class PickOptions
+    {
+    }
+}
