@@ -90,7 +90,7 @@ namespace Phone
         {
             Do(() =>
             {
-                if (App.MainPage is Shell shell && shell.FlyoutBehavior != FlyoutBehavior.Disabled)
+                if (App.MainPage is Shell shell && shell.FlyoutBehavior != FlyoutBehavior.Disabled && alerts.Count == 0)
                 {
                     menuOpen = true;
                 }
@@ -133,7 +133,15 @@ namespace Phone
             while (page != null && !chain.Contains(page))
             {
                 chain.Add(page);
-                page = page is Shell shell ? shell.CurrentPage : (page as IPageContainer<Page>)?.CurrentPage;
+                if (page is Shell shell)
+                {
+                    ((IShellContentController)shell.CurrentItem?.CurrentItem?.CurrentItem)?.GetOrCreateContent();
+                    page = shell.CurrentPage;
+                }
+                else
+                {
+                    page = (page as IPageContainer<Page>)?.CurrentPage;
+                }
             }
             return chain;
         }
@@ -176,7 +184,7 @@ namespace Phone
             else if (page != null)
             {
                 DrawTabs(screen, chain, shell);
-                var toolbar = page.ToolbarItems.Select(item => $"[{screen.Add(_ => ((IMenuItemController)item).Activate())}] {(string.IsNullOrEmpty(item.Text) ? ScreenText.Name(item.IconImageSource) : item.Text)}");
+                var toolbar = page.ToolbarItems.Select(item => $"[{screen.Add(ScreenText.Press(((IMenuItemController)item).Activate))}] {(string.IsNullOrEmpty(item.Text) ? ScreenText.Name(item.IconImageSource) : item.Text)}");
                 var tools = string.Join("  ", toolbar.ToList());
                 if (tools.Length > 0)
                 {
@@ -198,20 +206,20 @@ namespace Phone
         {
             foreach (var tabbed in chain.OfType<TabbedPage>())
             {
-                var tabs = tabbed.Children.Select(child => $"[{screen.Add(_ => tabbed.CurrentPage = child)}] {(child == tabbed.CurrentPage ? "*" : "")}{child.Title}");
+                var tabs = tabbed.Children.Select(child => $"[{screen.Add(ScreenText.Press(() => tabbed.CurrentPage = child))}] {(child == tabbed.CurrentPage ? "*" : "")}{child.Title}");
                 screen.Line(0, "tabs: " + string.Join("  ", tabs.ToList()));
             }
             var sections = shell?.CurrentItem?.Items.Where(s => s.IsVisible).ToList();
             if (sections != null && sections.Count > 1)
             {
-                var tabs = sections.Select(s => $"[{screen.Add(_ => shell.CurrentItem.CurrentItem = s)}] {(s == shell.CurrentItem.CurrentItem ? "*" : "")}{s.Title}");
+                var tabs = sections.Select(s => $"[{screen.Add(ScreenText.Press(() => shell.CurrentItem.CurrentItem = s))}] {(s == shell.CurrentItem.CurrentItem ? "*" : "")}{s.Title}");
                 screen.Line(0, "tabs: " + string.Join("  ", tabs.ToList()));
             }
             var contents = shell?.CurrentItem?.CurrentItem?.Items.Where(c => c.IsVisible).ToList();
             if (contents != null && contents.Count > 1)
             {
                 var section = shell.CurrentItem.CurrentItem;
-                var tabs = contents.Select(c => $"[{screen.Add(_ => section.CurrentItem = c)}] {(c == section.CurrentItem ? "*" : "")}{c.Title}");
+                var tabs = contents.Select(c => $"[{screen.Add(ScreenText.Press(() => section.CurrentItem = c))}] {(c == section.CurrentItem ? "*" : "")}{c.Title}");
                 screen.Line(0, "tabs: " + string.Join("  ", tabs.ToList()));
             }
         }
@@ -225,11 +233,11 @@ namespace Phone
                 {
                     var title = element is BaseShellItem item ? item.Title : (element as MenuItem)?.Text;
                     var current = element == shell.CurrentItem || element == shell.CurrentItem?.CurrentItem || element == shell.CurrentItem?.CurrentItem?.CurrentItem;
-                    var number = screen.Add(_ =>
+                    var number = screen.Add(ScreenText.Press(() =>
                     {
                         menuOpen = false;
                         ((IShellController)shell).OnFlyoutItemSelected(element);
-                    });
+                    }));
                     screen.Line(1, $"[{number}] {(current ? "*" : "")}{title}");
                 }
             }
@@ -243,11 +251,11 @@ namespace Phone
                 screen.Line(0, "| " + box.Message);
                 if (box.Accept != null)
                 {
-                    screen.Line(0, $"| [{screen.Add(_ => Answer(box, box.Accept))}] {box.Accept}");
+                    screen.Line(0, $"| [{screen.Add(ScreenText.Press(() => Answer(box, box.Accept)))}] {box.Accept}");
                 }
                 if (box.Cancel != null)
                 {
-                    screen.Line(0, $"| [{screen.Add(_ => Answer(box, box.Cancel))}] {box.Cancel}");
+                    screen.Line(0, $"| [{screen.Add(ScreenText.Press(() => Answer(box, box.Cancel)))}] {box.Cancel}");
                 }
             }
             else if (alert is ActionSheetArguments sheet)
@@ -255,7 +263,7 @@ namespace Phone
                 screen.Line(0, $"+-- {sheet.Title}");
                 foreach (var choice in sheet.Buttons.Concat(new[] { sheet.Destruction, sheet.Cancel }).Where(c => c != null))
                 {
-                    screen.Line(0, $"| [{screen.Add(_ => Answer(sheet, choice))}] {choice}");
+                    screen.Line(0, $"| [{screen.Add(ScreenText.Press(() => Answer(sheet, choice)))}] {choice}");
                 }
             }
         }

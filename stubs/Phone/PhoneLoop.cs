@@ -117,22 +117,19 @@ namespace Phone
             {
                 if (!queue.TryTake(out var work))
                 {
+                    Execute(Settled);
                     if (Busy())
                     {
                         queue.TryTake(out work, 10);
                     }
-                    else
+                    else if (!queue.TryTake(out work, 20) && !Busy())
                     {
-                        Execute(Settled);
-                        if (!queue.TryTake(out work, 20) && !Busy())
+                        lock (gate)
                         {
-                            lock (gate)
-                            {
-                                idleTicket = ranTicket;
-                                Monitor.PulseAll(gate);
-                            }
-                            work = queue.Take();
+                            idleTicket = ranTicket;
+                            Monitor.PulseAll(gate);
                         }
+                        work = queue.Take();
                     }
                 }
                 if (work != null)

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using Xamarin.Forms;
 
 namespace Phone
@@ -40,17 +41,22 @@ namespace Phone
             switch (element)
             {
                 case Label label:
-                    var text = label.FormattedText?.ToString() ?? label.Text;
-                    if (!string.IsNullOrWhiteSpace(text))
+                    var text = WithoutIcons(label.FormattedText?.ToString() ?? label.Text);
+                    if (Tappable(label))
                     {
-                        Line(indent, Tappable(label) ? $"[{Add(label, _ => Tap(label))}] {text}" : text);
+                        var icon = string.IsNullOrEmpty(label.Text) ? "" : char.ConvertToUtf32(label.Text, 0).ToString("X");
+                        Line(indent, $"[{Add(label, Press(() => Tap(label)))}] {(string.IsNullOrWhiteSpace(text) ? $"(icon {icon})" : text)}");
+                    }
+                    else if (!string.IsNullOrWhiteSpace(text))
+                    {
+                        Line(indent, text);
                     }
                     return;
                 case Button button:
-                    Line(indent, $"[{Add(button, _ => ((IButtonController)button).SendClicked())}] [ {button.Text} ]{Off(button)}");
+                    Line(indent, $"[{Add(button, Press(((IButtonController)button).SendClicked))}] [ {button.Text} ]{Off(button)}");
                     return;
                 case ImageButton imageButton:
-                    Line(indent, $"[{Add(imageButton, _ => ((IButtonController)imageButton).SendClicked())}] [ {Name(imageButton.Source)} ]{Off(imageButton)}");
+                    Line(indent, $"[{Add(imageButton, Press(((IButtonController)imageButton).SendClicked))}] [ {Name(imageButton.Source)} ]{Off(imageButton)}");
                     return;
                 case Entry entry:
                     Input(entry, entry.Placeholder, entry.IsPassword, indent, entry.SendCompleted);
@@ -74,13 +80,13 @@ namespace Phone
                     return;
                 case RadioButton radio:
                     var content = radio.Content is Label radioLabel ? radioLabel.Text : radio.Content;
-                    Line(indent, $"[{Add(radio, _ => radio.IsChecked = true)}] ({(radio.IsChecked ? "o" : " ")}) {content}{Off(radio)}");
+                    Line(indent, $"[{Add(radio, Press(() => radio.IsChecked = true))}] ({(radio.IsChecked ? "o" : " ")}) {content}{Off(radio)}");
                     return;
                 case CheckBox checkBox:
-                    Line(indent, $"[{Add(checkBox, _ => checkBox.IsChecked = !checkBox.IsChecked)}] [{(checkBox.IsChecked ? "x" : " ")}]{Off(checkBox)}");
+                    Line(indent, $"[{Add(checkBox, Press(() => checkBox.IsChecked = !checkBox.IsChecked))}] [{(checkBox.IsChecked ? "x" : " ")}]{Off(checkBox)}");
                     return;
                 case Switch toggle:
-                    Line(indent, $"[{Add(toggle, _ => toggle.IsToggled = !toggle.IsToggled)}] switch {(toggle.IsToggled ? "on" : "off")}{Off(toggle)}");
+                    Line(indent, $"[{Add(toggle, Press(() => toggle.IsToggled = !toggle.IsToggled))}] switch {(toggle.IsToggled ? "on" : "off")}{Off(toggle)}");
                     return;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning)
@@ -102,12 +108,13 @@ namespace Phone
             }
             if (element is View view && Tappable(view))
             {
+                var number = Add(view, Press(() => Tap(view)));
                 var start = lines.Count;
                 foreach (var child in children.ToList())
                 {
                     Walk(child, indent + 1);
                 }
-                Mark(start, indent, Add(view, _ => Tap(view)), "");
+                Mark(start, indent, number, "");
                 return;
             }
             foreach (var child in children.ToList())
@@ -134,6 +141,7 @@ namespace Phone
             var selectable = itemsView as SelectableItemsView;
             foreach (var item in items)
             {
+                var number = selectable != null && selectable.SelectionMode != SelectionMode.None ? Add(selectable, Press(() => Select(selectable, item))) : 0;
                 var start = lines.Count;
                 var view = ItemView(itemsView, item);
                 if (view == null)
@@ -144,10 +152,10 @@ namespace Phone
                 {
                     Walk(view, indent + 1);
                 }
-                if (selectable != null && selectable.SelectionMode != SelectionMode.None)
+                if (number > 0)
                 {
                     var selected = Equals(selectable.SelectedItem, item) || (selectable.SelectedItems?.Contains(item) ?? false);
-                    Mark(start, indent, Add(selectable, _ => Select(selectable, item)), selected ? "* " : "");
+                    Mark(start, indent, number, selected ? "* " : "");
                 }
             }
         }
@@ -215,7 +223,7 @@ namespace Phone
                     input.Text = t;
                 }
             });
-            Line(indent, $"[{number}] {placeholder}: {text}{Off(input)}");
+            Line(indent, $"[{number}] {(string.IsNullOrEmpty(placeholder) ? "text" : placeholder)}: {text}{Off(input)}");
         }
 
         int Add(VisualElement element, Action<string> act)
@@ -228,6 +236,25 @@ namespace Phone
                 }
                 act(t);
             });
+        }
+
+        /// <summary>An action for a tap only: typed text or a choice is refused.</summary>
+        public static Action<string> Press(Action action)
+        {
+            return text =>
+            {
+                if (text != null)
+                {
+                    throw new ArgumentException("that one takes a tap, not text");
+                }
+                action();
+            };
+        }
+
+        /// <summary>Drops icon-font glyphs (private-use characters), which show as pictures, not text.</summary>
+        static string WithoutIcons(string text)
+        {
+            return text == null ? null : Regex.Replace(text, @"[\uE000-\uF8FF]|[\uDB80-\uDBFF][\uDC00-\uDFFF]", "");
         }
 
         static bool Tappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
