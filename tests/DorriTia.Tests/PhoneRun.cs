@@ -14,10 +14,12 @@ namespace DorriTia.Tests
 
         public Phone.Phone Phone { get; } = new Phone.Phone();
 
-        public string Home { get; } = Path.Combine(Path.GetTempPath(), "dorritia-test-" + Guid.NewGuid().ToString("N"));
+        public string Home { get; }
 
-        public PhoneRun(ServerFixture server, string network = null, string pick = null)
+        /// <summary>A phone on the given home folder (a fresh one when null).</summary>
+        public PhoneRun(ServerFixture server, string network = null, string pick = null, string home = null)
         {
+            Home = home ?? Path.Combine(Path.GetTempPath(), "dorritia-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("DORRITIA_HOME", Home);
             Environment.SetEnvironmentVariable("DORRITIA_NETWORK", network);
             Environment.SetEnvironmentVariable("DORRITIA_PICK", pick);
@@ -87,7 +89,10 @@ namespace DorriTia.Tests
         public void Dispose()
         {
             Console.SetOut(console);
-            Directory.Delete(Home, true);
+            if (Directory.Exists(Home))
+            {
+                Directory.Delete(Home, true);
+            }
         }
     }
 }

@@ -19,14 +19,17 @@ namespace DorriTia.Tests
 
         public string Address { get; }
 
-        public ServerFixture() : this(null)
+        public ServerFixture() : this(null, null)
         {
         }
 
         /// <summary>A server whose clock stands at the given time.</summary>
-        public static ServerFixture At(string now) => new ServerFixture(now);
+        public static ServerFixture At(string now) => With("DORRITIA_SERVER_NOW", now);
 
-        ServerFixture(string now)
+        /// <summary>A server started with the given setting (environment variable).</summary>
+        public static ServerFixture With(string setting, string value) => new ServerFixture(setting, value);
+
+        ServerFixture(string setting, string value)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -40,9 +43,9 @@ namespace DorriTia.Tests
             }
             var server = Path.Combine(root.FullName, "stubs", "Server", "bin", bin.Parent.Name, bin.Name, "Server.dll");
             var start = new ProcessStartInfo("dotnet", $"\"{server}\" --urls {Address}") { RedirectStandardOutput = true };
-            if (now != null)
+            if (setting != null)
             {
-                start.Environment["DORRITIA_SERVER_NOW"] = now;
+                start.Environment[setting] = value;
             }
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { if (e.Data != null) Output.Enqueue(e.Data); };
