@@ -131,7 +131,7 @@ namespace DorriTia.Tests
             phone.Phone.Back();
             var reason = "Cousin's wedding " + Guid.NewGuid().ToString("N").Substring(0, 6);
             phone.Tap("Apply").Choose("Select Leave", "Casual").Type("text:", reason).Tap("tick");
-            phone.Shows("Leave Confirmation", "Successfully Submitted");
+            phone.Shows("Leave Confirmation", "Successfully Submitted").Tap("Go to dashboard").Shows("== Dashboard ==");
             Assert.Contains(reason, server.Get("/medical/student/GetLeaves?id=101"));
         }
 

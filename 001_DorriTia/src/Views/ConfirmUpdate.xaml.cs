@@ -17,8 +17,8 @@ namespace DorriTia.Views
 
 		private void Button_Clicked(object sender, EventArgs e)
 		{
-			// Each "../" pops one Shell page; two pops return to the dashboard.
-			Shell.Current.GoToAsync("../../");
+			// Each "../" pops one Shell page; three pops (confirmation, apply, leaves) return to the dashboard.
+			Shell.Current.GoToAsync("../../../");
 		}
 	}
 
