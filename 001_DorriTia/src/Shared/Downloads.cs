@@ -1,6 +1,3 @@
-using System;
-using System.Linq;
-
 namespace Ixmenia.Shared
 {
     public class Downloads
@@ -8,9 +5,6 @@ namespace Ixmenia.Shared
         public int Id { get; set; }
         public string Title { get; set; }
 
-        /// <summary>
-        /// The first letters of the title's words.
-        /// </summary>
-        public string AvtarTitle => string.Concat((Title ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(w => w[0])).ToUpper();
+        public string AvtarTitle => Initials.Of(Title);
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 
 namespace Ixmenia.Shared
 {
@@ -9,9 +8,6 @@ namespace Ixmenia.Shared
         public string Linkurl { get; set; }
         public DateTime? Cdate { get; set; }
 
-        /// <summary>
-        /// The first letters of the title's words.
-        /// </summary>
-        public string AvtarTitle => string.Concat((Title ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(w => w[0])).ToUpper();
+        public string AvtarTitle => Initials.Of(Title);
     }
 }
