@@ -70,14 +70,6 @@ namespace Phone
                 {
                     menuOpen = false;
                 }
-                else if (App.MainPage.Navigation.ModalStack.Count > 0)
-                {
-                    var modal = App.MainPage.Navigation.ModalStack.Last();
-                    if (!modal.SendBackButtonPressed())
-                    {
-                        App.MainPage.Navigation.PopModalAsync();
-                    }
-                }
                 else if (!App.MainPage.SendBackButtonPressed())
                 {
                     note = "(this is the first page: back would leave the app)";
@@ -126,10 +118,6 @@ namespace Phone
         {
             var chain = new List<Page>();
             var page = App?.MainPage;
-            if (page != null && page.Navigation.ModalStack.Count > 0)
-            {
-                page = page.Navigation.ModalStack.Last();
-            }
             while (page != null && !chain.Contains(page))
             {
                 chain.Add(page);
@@ -170,7 +158,7 @@ namespace Phone
             var chain = Chain();
             var page = chain.LastOrDefault();
             var shell = App?.MainPage as Shell;
-            var extras = (page != null && page.Navigation.NavigationStack.Count > 1) || (App?.MainPage?.Navigation.ModalStack.Count ?? 0) > 0 ? "  (back)" : "";
+            var extras = (page != null && page.Navigation.NavigationStack.Count > 1) ? "  (back)" : "";
             extras += shell != null && shell.FlyoutBehavior != FlyoutBehavior.Disabled ? "  (menu)" : "";
             screen.Line(0, $"== {page?.Title} =={extras}");
             if (alerts.Count > 0)

@@ -41,7 +41,7 @@ namespace Phone
             switch (element)
             {
                 case Label label:
-                    var text = WithoutIcons(label.FormattedText?.ToString() ?? label.Text);
+                    var text = WithoutIcons(label.Text);
                     if (Tappable(label))
                     {
                         var icon = string.IsNullOrEmpty(label.Text) ? "" : char.ConvertToUtf32(label.Text, 0).ToString("X");
@@ -81,12 +81,6 @@ namespace Phone
                 case RadioButton radio:
                     var content = radio.Content is Label radioLabel ? radioLabel.Text : radio.Content;
                     Line(indent, $"[{Add(radio, Press(() => radio.IsChecked = true))}] ({(radio.IsChecked ? "o" : " ")}) {content}{Off(radio)}");
-                    return;
-                case CheckBox checkBox:
-                    Line(indent, $"[{Add(checkBox, Press(() => checkBox.IsChecked = !checkBox.IsChecked))}] [{(checkBox.IsChecked ? "x" : " ")}]{Off(checkBox)}");
-                    return;
-                case Switch toggle:
-                    Line(indent, $"[{Add(toggle, Press(() => toggle.IsToggled = !toggle.IsToggled))}] switch {(toggle.IsToggled ? "on" : "off")}{Off(toggle)}");
                     return;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning)
@@ -141,7 +135,7 @@ namespace Phone
             var selectable = itemsView as SelectableItemsView;
             foreach (var item in items)
             {
-                var number = selectable != null && selectable.SelectionMode != SelectionMode.None ? Add(selectable, Press(() => Select(selectable, item))) : 0;
+                var number = selectable != null && selectable.SelectionMode != SelectionMode.None ? Add(selectable, Press(() => selectable.SelectedItem = item)) : 0;
                 var start = lines.Count;
                 var view = ItemView(itemsView, item);
                 if (view == null)
@@ -154,8 +148,7 @@ namespace Phone
                 }
                 if (number > 0)
                 {
-                    var selected = Equals(selectable.SelectedItem, item) || (selectable.SelectedItems?.Contains(item) ?? false);
-                    Mark(start, indent, number, selected ? "* " : "");
+                    Mark(start, indent, number, Equals(selectable.SelectedItem, item) ? "* " : "");
                 }
             }
         }
@@ -170,12 +163,7 @@ namespace Phone
                     return pair.Value;
                 }
             }
-            var template = itemsView.ItemTemplate;
-            if (template is DataTemplateSelector selector)
-            {
-                template = selector.SelectTemplate(item, itemsView);
-            }
-            var view = template?.CreateContent() as View;
+            var view = itemsView.ItemTemplate?.CreateContent() as View;
             if (view != null)
             {
                 view.BindingContext = item;
@@ -183,18 +171,6 @@ namespace Phone
                 views.Add(new KeyValuePair<object, View>(item, view));
             }
             return view;
-        }
-
-        static void Select(SelectableItemsView view, object item)
-        {
-            if (view.SelectionMode == SelectionMode.Single)
-            {
-                view.SelectedItem = item;
-            }
-            else if (!view.SelectedItems.Remove(item))
-            {
-                view.SelectedItems.Add(item);
-            }
         }
 
         void Mark(int start, int indent, int number, string prefix)

@@ -1,5 +1,5 @@
-// Stands in for Xamarin.Essentials.Browser: the phone hands the address to the browser; here
-// one line "[opens] <address>" is written to the output.
+// Stands in for Xamarin.Essentials.Browser: the phone hands the address to the browser, as the
+// Launcher stand-in does.
 using System;
 using System.Threading.Tasks;
 
@@ -9,13 +9,12 @@ namespace Xamarin.Essentials
     {
         public static Task OpenAsync(string uri)
         {
-            Console.Out.WriteLine("[opens] " + uri);
-            return Task.CompletedTask;
+            return Launcher.OpenAsync(uri);
         }
 
         public static Task OpenAsync(Uri uri)
         {
-            return OpenAsync(uri.OriginalString);
+            return Launcher.OpenAsync(uri);
         }
     }
 }

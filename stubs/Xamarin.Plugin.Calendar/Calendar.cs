@@ -29,21 +29,6 @@ namespace Xamarin.Plugin.Calendar.Controls
         public static readonly BindableProperty EventIndicatorColorProperty =
             BindableProperty.Create(nameof(EventIndicatorColor), typeof(Color), typeof(Calendar), Color.Default, propertyChanged: Redraw);
 
-        public static readonly BindableProperty DaysTitleColorProperty =
-            BindableProperty.Create(nameof(DaysTitleColor), typeof(Color), typeof(Calendar), Color.Default);
-
-        public static readonly BindableProperty CalendarSectionShownProperty =
-            BindableProperty.Create(nameof(CalendarSectionShown), typeof(bool), typeof(Calendar), true);
-
-        public static readonly BindableProperty FooterArrowVisibleProperty =
-            BindableProperty.Create(nameof(FooterArrowVisible), typeof(bool), typeof(Calendar), true);
-
-        public static readonly BindableProperty ShowMonthPickerProperty =
-            BindableProperty.Create(nameof(ShowMonthPicker), typeof(bool), typeof(Calendar), true);
-
-        public static readonly BindableProperty ShowYearPickerProperty =
-            BindableProperty.Create(nameof(ShowYearPicker), typeof(bool), typeof(Calendar), true);
-
         public Calendar()
         {
             Content = new StackLayout();
@@ -79,35 +64,15 @@ namespace Xamarin.Plugin.Calendar.Controls
             set => SetValue(EventIndicatorColorProperty, value);
         }
 
-        public Color DaysTitleColor
-        {
-            get => (Color)GetValue(DaysTitleColorProperty);
-            set => SetValue(DaysTitleColorProperty, value);
-        }
+        public Color DaysTitleColor { get; set; }
 
-        public bool CalendarSectionShown
-        {
-            get => (bool)GetValue(CalendarSectionShownProperty);
-            set => SetValue(CalendarSectionShownProperty, value);
-        }
+        public bool CalendarSectionShown { get; set; }
 
-        public bool FooterArrowVisible
-        {
-            get => (bool)GetValue(FooterArrowVisibleProperty);
-            set => SetValue(FooterArrowVisibleProperty, value);
-        }
+        public bool FooterArrowVisible { get; set; }
 
-        public bool ShowMonthPicker
-        {
-            get => (bool)GetValue(ShowMonthPickerProperty);
-            set => SetValue(ShowMonthPickerProperty, value);
-        }
+        public bool ShowMonthPicker { get; set; }
 
-        public bool ShowYearPicker
-        {
-            get => (bool)GetValue(ShowYearPickerProperty);
-            set => SetValue(ShowYearPickerProperty, value);
-        }
+        public bool ShowYearPicker { get; set; }
 
         static void EventsChanged(BindableObject bindable, object oldValue, object newValue)
         {
