@@ -6,6 +6,8 @@ using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
+using System.Threading;
+using SkiaSharp;
 using Xamarin.Forms;
 
 namespace Phone
@@ -57,6 +59,9 @@ namespace Phone
                     return;
                 case ImageButton imageButton:
                     Line(indent, $"[{Add(imageButton, Press(((IButtonController)imageButton).SendClicked))}] [ {Name(imageButton.Source)} ]{Off(imageButton)}");
+                    return;
+                case Image image:
+                    Line(indent, $"(image {(image.Source is StreamImageSource stream ? Size(stream) : Name(image.Source))})");
                     return;
                 case Entry entry:
                     Input(entry, entry.Placeholder, entry.IsPassword, indent, entry.SendCompleted);
@@ -256,6 +261,16 @@ namespace Phone
         static string Need(string text) => text ?? throw new ArgumentException("give the choice or text after the number");
 
         static string Off(VisualElement element) => element.IsEnabled ? "" : " (disabled)";
+
+        /// <summary>The picture's size in pixels, read from its data.</summary>
+        static string Size(StreamImageSource source)
+        {
+            using (var stream = source.Stream(CancellationToken.None).GetAwaiter().GetResult())
+            {
+                var info = SKBitmap.DecodeBounds(stream);
+                return $"{info.Width}x{info.Height}";
+            }
+        }
 
         public static string Name(ImageSource source) => source is FileImageSource file ? file.File : source is UriImageSource uri ? uri.Uri?.ToString() : "image";
     }

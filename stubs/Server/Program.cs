@@ -165,6 +165,17 @@ foreach (var (name, node) in seed["Colleges"]!.AsObject())
     }
     s.MapGet("/GetParentFeedback", (string empcode, string stuno) => Questions("P", empcode, stuno));
     s.MapGet("/GetStudentFeedback", (string empcode, string stuno) => Questions("S", empcode, stuno));
+    string TeacherFeedback(string empcode, string stuno, JsonObject feedback)
+    {
+        feedback["Empcode"] = empcode;
+        feedback["Stuno"] = stuno;
+        college.Add("TeacherFeedbacks", feedback);
+        var answers = feedback["Answers"]!.AsArray().Select(a => $"{a!["Fbtext"]} {a["Fbans"] ?? a["Rating"]}");
+        Console.WriteLine($"Teacher feedback from {stuno} to {empcode}: {string.Join("; ", answers)}; Comments: {feedback["Comments"]}");
+        return "OK";
+    }
+    s.MapPost("/PostParentFeedback", (string empcode, string stuno, JsonObject feedback) => TeacherFeedback(empcode, stuno, feedback));
+    s.MapPost("/PostStudentFeedback", (string empcode, string stuno, JsonObject feedback) => TeacherFeedback(empcode, stuno, feedback));
     t.MapGet("/GeSessions", (string? id) => college.Rows("Sessions"));
     s.MapGet("/GetElibUrl", () => college["ElibUrl"]);
     s.MapGet("/GetLangUrl", () => college["LangUrl"]);

@@ -119,34 +119,46 @@ namespace DorriTia.Tests
         }
 
         [Fact]
-        public void LeavesListStatusesAndApplyReachesTheServer()
+        public void LeavesListStatusesAndAMedicalLeaveWithItsPhotoReachesTheServer()
         {
-            using var phone = new PhoneRun(server);
+            var photo = Photo();
+            using var phone = new PhoneRun(server, pick: photo);
             phone.SignIn(Medical, "MED101", "pass101").Tap("Leaves").Shows("Approved", "Forward", "Pending for Approval", "Bank visit");
             var leaves = Shell.Current.CurrentPage.FindByName<CollectionView>("dlist").ItemsSource.Cast<Stuleave2>().ToList();
             Assert.Equal("green", leaves.First(l => l.Isapprove == "Y").Appcolor);
             Assert.Equal("red", leaves.First(l => l.Isapprove == "F").Appcolor);
-            phone.Tap("icon_feed").Shows("Leave Attachment");
-            Assert.NotNull(Shell.Current.CurrentPage.FindByName<Image>("cimg").Source);
+            phone.Tap("icon_feed").Shows("Leave Attachment", "(image 1x1)");
             phone.Phone.Back();
-            var reason = "Cousin's wedding " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            phone.Tap("Apply").Choose("Select Leave", "Casual").Type("text:", reason).Tap("tick");
+            var reason = "Sprained ankle " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            phone.Tap("Apply").Choose("Select Leave", "Medical").Tap("camera").Tap("gallery").Type("text:", reason).Tap("tick");
             phone.Shows("Leave Confirmation", "Successfully Submitted").Tap("Go to dashboard").Shows("== Dashboard ==");
-            Assert.Contains(reason, server.Get("/medical/student/GetLeaves?id=101"));
+            File.Delete(photo);
+            phone.Tap("Leaves").Shows(reason).Tap("icon_feed").Shows("Leave Attachment", "(image 600x500)");
         }
 
-        [Fact]
-        public void AlertsAreMarkedReadAndAReplyWithAPhotoReachesTheServer()
+        /// <summary>A picture for the gallery to give.</summary>
+        static string Photo()
         {
-            var photo = Path.Combine(Path.GetTempPath(), "dorritia-reply-" + Guid.NewGuid().ToString("N") + ".png");
+            var photo = Path.Combine(Path.GetTempPath(), "dorritia-photo-" + Guid.NewGuid().ToString("N") + ".png");
             using (var bitmap = new SKBitmap(40, 30))
             using (var file = File.OpenWrite(photo))
             {
                 bitmap.Erase(SKColors.Teal);
                 bitmap.Encode(file, SKEncodedImageFormat.Png, 100);
             }
+            return photo;
+        }
+
+        [Fact]
+        public void AlertsAreMarkedReadAndAReplyWithAPhotoReachesTheServer()
+        {
+            var photo = Photo();
             using var phone = new PhoneRun(server, pick: photo);
             phone.SignIn(Medical, "MED101", "pass101").Tap("Alerts").Shows("Fee reminder", "Hostel meeting", "Holiday");
+            phone.Type("Search", "HOSTEL").Shows("Hostel meeting");
+            Assert.DoesNotContain("Fee reminder", phone.Screen);
+            Assert.DoesNotContain("Holiday", phone.Screen);
+            phone.Type("Search", "").Shows("Fee reminder", "Hostel meeting", "Holiday");
             Assert.Single(Regex.Matches(phone.Screen, @"\[ Reply \]"));
             Assert.DoesNotContain("\"Isread\":\"N\"", server.Get("/medical/student/GetAlerts?id=101"));
             var text = "I will come " + Guid.NewGuid().ToString("N").Substring(0, 6);

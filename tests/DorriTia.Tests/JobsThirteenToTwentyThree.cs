@@ -70,17 +70,20 @@ namespace DorriTia.Tests
         }
 
         [Fact]
-        public void TeacherFeedbackShowsTheChosenTeachersQuestionsAndSendAsksToConfirm()
+        public void TeacherFeedbackSendsTheChosenTeachersAnswersOnYesAndGoesBack()
         {
             using var phone = SignedIn();
             phone.Tap("Teacher Feedback").Tap("From Parent to Teacher").Tap("MR. JOHN PAUL");
             phone.Shows("Is the teacher available to meet parents?");
             Assert.DoesNotContain("explain the subject clearly", phone.Screen);
-            phone.Tap("Send").Shows("Send Feedback", "YES").Tap("NO");
-            phone.Phone.Back();
+            phone.Choose("Select a option", "OFTEN").Tap("Send").Shows("Send Feedback", "YES").Tap("NO").Shows("Is the teacher available to meet parents?");
+            phone.Tap("Send").Tap("YES").Shows("== Select Teacher ==");
+            Assert.Single(server.Output, l => l.StartsWith("Teacher feedback from NUR201 to 202: Is the teacher available to meet parents? OFTEN"));
             phone.Phone.Back();
             phone.Tap("From Student to Teacher").Tap("MRS. LEELA GEORGE");
             phone.Shows("The teacher comes to class prepared.", "The teacher answers questions in class.");
+            phone.Choose("Select a option", "Good-4").Type("Comments", "Clear notes").Tap("Send").Tap("YES").Shows("== Select Teacher ==");
+            Assert.Contains("Teacher feedback from NUR201 to 201: The teacher comes to class prepared. Good-4; The teacher answers questions in class. ; Comments: Clear notes", server.Output);
         }
 
         [Fact]

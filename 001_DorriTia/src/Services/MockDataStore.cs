@@ -546,6 +546,37 @@ namespace DorriTia.Services
             return new List<StudentFeedbackView>();
         }
 
+        //Post Parent Feedback
+        public async Task<string> PostParentFeedback(int empcode, IEnumerable<ParentFeedbackModel> answers, string comments)
+        {
+            return await PostTeacherFeedback("PostParentFeedback", empcode, answers, comments);
+        }
+
+        //Post Student Feedback
+        public async Task<string> PostStudentFeedback(int empcode, IEnumerable<StudentFeedbackView> answers, string comments)
+        {
+            return await PostTeacherFeedback("PostStudentFeedback", empcode, answers, comments);
+        }
+
+        private async Task<string> PostTeacherFeedback(string action, int empcode, object answers, string comments)
+        {
+            if (Connectivity.NetworkAccess == NetworkAccess.Internet)
+            {
+                var uri = new Uri(string.Format($"{RestUrl}" + string.Format("/student/{0}?empcode={1}&stuno={2}", action, empcode, MyUtils.Regno)));
+
+                var json = JsonConvert.SerializeObject(new { Answers = answers, Comments = comments });
+                var content = new StringContent(json, Encoding.UTF8, "application/json");
+                HttpResponseMessage response = null;
+                response = await client.PostAsync(uri, content);
+
+                if (response.IsSuccessStatusCode)
+                {
+                    return await response.Content.ReadAsStringAsync();
+                }
+            }
+            return "";
+        }
+
         /// <summary>
         /// //To View Teachers and Sessions
         /// </summary>

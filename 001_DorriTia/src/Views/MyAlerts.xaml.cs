@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using DorriTia.ViewModels;
@@ -31,7 +32,9 @@ namespace DorriTia.Views
 
         private void txtsearch_TextChanged(object sender, TextChangedEventArgs e)
         {
-
+            var text = e.NewTextValue ?? "";
+            dlist.ItemsSource = viewModel.AlertLists.Where(w => (w.Title ?? "").IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0
+                || (w.Msg ?? "").IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
         }
     }
 }

@@ -25,7 +25,11 @@ namespace DorriTia.Views
 
         private async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
-            await DisplayAlert(Title, "Send Feedback", "YES", "NO");
+            if (await DisplayAlert(Title, "Send Feedback", "YES", "NO"))
+            {
+                await viewModel.dataStore.PostParentFeedback(teachers.EmCd, viewModel.ParentFeedback, txtcomments.Text);
+                await Navigation.PopAsync();
+            }
         }
     }
 }

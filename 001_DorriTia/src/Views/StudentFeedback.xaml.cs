@@ -30,7 +30,11 @@ namespace DorriTia.Views
 
         async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
-            await DisplayAlert(Title, "Send Feedback", "YES", "NO");
+            if (await DisplayAlert(Title, "Send Feedback", "YES", "NO"))
+            {
+                await viewModel.dataStore.PostStudentFeedback(teachers.EmCd, viewModel.StudentFeedback, txtcomments.Text);
+                await Navigation.PopAsync();
+            }
         }
     }
 }
