@@ -174,8 +174,8 @@ foreach (var (name, node) in seed["Colleges"]!.AsObject())
         Console.WriteLine($"Teacher feedback from {stuno} to {empcode}: {string.Join("; ", answers)}; Comments: {feedback["Comments"]}");
         return "OK";
     }
-    s.MapPost("/PostParentFeedback", (string empcode, string stuno, JsonObject feedback) => TeacherFeedback(empcode, stuno, feedback));
-    s.MapPost("/PostStudentFeedback", (string empcode, string stuno, JsonObject feedback) => TeacherFeedback(empcode, stuno, feedback));
+    s.MapPost("/PostParentFeedback", TeacherFeedback);
+    s.MapPost("/PostStudentFeedback", TeacherFeedback);
     t.MapGet("/GeSessions", (string? id) => college.Rows("Sessions"));
     s.MapGet("/GetElibUrl", () => college["ElibUrl"]);
     s.MapGet("/GetLangUrl", () => college["LangUrl"]);
