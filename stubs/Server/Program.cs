@@ -75,6 +75,11 @@ foreach (var (name, node) in seed["Colleges"]!.AsObject())
         {
             return "Unknown student";
         }
+        // the reset, whose OTP the app has checked, sends no old password
+        if (info["OldPassword"] != null && (string?)info["OldPassword"] != (string?)stu["Password"])
+        {
+            return "Old password does not match";
+        }
         stu["Password"] = (string?)info["NewPassword"];
         return "OK";
     });

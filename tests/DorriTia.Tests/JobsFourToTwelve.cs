@@ -87,8 +87,9 @@ namespace DorriTia.Tests
                 using (var phone = new PhoneRun(server))
                 {
                     phone.SignIn(Medical, "MED101", "pass101").Phone.Menu();
-                    phone.Tap("Change Password").Type("Current Password", "pass101");
+                    phone.Tap("Change Password").Type("Current Password", "pass102");
                     phone.Type("New Password", "Chang3#101").Type("Confirm Password", "Chang3#101").Tap("tick");
+                    phone.Shows("Old password does not match.").Tap("ok").Type("Current Password", "pass101").Tap("tick");
                     phone.Shows("Password changed successfully").Tap("ok");
                 }
                 using var again = new PhoneRun(server);
@@ -130,7 +131,11 @@ namespace DorriTia.Tests
             phone.Tap("icon_feed").Shows("Leave Attachment", "(image 1x1)");
             phone.Phone.Back();
             var reason = "Sprained ankle " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            phone.Tap("Apply").Choose("Select Leave", "Medical").Tap("camera").Tap("gallery").Type("text:", reason).Tap("tick");
+            phone.Tap("Apply").Choose("Select Leave", "Medical").Tap("camera").Tap("gallery").Type("text:", reason);
+            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", "None");
+            phone.Tap("tick").Shows("+-- Error").Tap("Ok");
+            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", null);
+            phone.Tap("tick");
             phone.Shows("Leave Confirmation", "Successfully Submitted").Tap("Go to dashboard").Shows("== Dashboard ==");
             File.Delete(photo);
             phone.Tap("Leaves").Shows(reason).Tap("icon_feed").Shows("Leave Attachment", "(image 600x500)");
@@ -163,6 +168,11 @@ namespace DorriTia.Tests
             Assert.DoesNotContain("\"Isread\":\"N\"", server.Get("/medical/student/GetAlerts?id=101"));
             var text = "I will come " + Guid.NewGuid().ToString("N").Substring(0, 6);
             phone.Tap("[ Reply ]").Type("Enter Reply", text).Tap("camera");
+            var broken = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("DORRITIA_PICK", broken);
+            phone.Tap("gallery").Shows("Error occured.try again.").Tap("OK").Tap("camera");
+            File.Delete(broken);
+            Environment.SetEnvironmentVariable("DORRITIA_PICK", photo);
             phone.Tap("gallery").Tap("Send").Shows("My Alerts");
             File.Delete(photo);
             var reply = JsonNode.Parse(server.Get("/medical/student/GetReply?id=2")).AsArray().Single(r => (string)r["Textreply"] == text);

@@ -704,7 +704,7 @@ namespace DorriTia.Services
         {
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
-                var uri = new Uri(string.Format($"{RestUrl}/teacher/GeSessions?id=0"));
+                var uri = new Uri(string.Format($"{RestUrl}/teacher/GeSessions?id={id}"));
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {

@@ -25,6 +25,7 @@ namespace DorriTia.ViewModels
         public Command LoadNocCommand { get; set; }
         public Command ApplyNocCommand { get; set; }
         public Command LoadSessionsCommand { get; set; }
+        public string Response;
 
         public OtherViewModel()
         {
@@ -80,7 +81,7 @@ namespace DorriTia.ViewModels
 
             try
             {
-                var result = Task.Run(async () => await dataStore.Applynoc()).Result;
+                Response = Task.Run(async () => await dataStore.Applynoc()).Result;
             }
             catch (Exception ex)
             {

@@ -212,7 +212,7 @@ namespace DorriTia.ViewModels
                 // Running the async call inside Task.Run means its continuations do not try to
                 // resume on the calling thread, which is blocked on Result. A failure arrives
                 // wrapped in an AggregateException.
-                var result = Task.Run(async () => await dataStore.PostNotes(dailyNotesRecord)).Result;
+                Response = Task.Run(async () => await dataStore.PostNotes(dailyNotesRecord)).Result;
             }
             catch (Exception ex)
             {
@@ -265,7 +265,7 @@ namespace DorriTia.ViewModels
             {
 
 
-                var result = Task.Run(async () => await dataStore.PostFeedback(Feedback)).Result;
+                Response = Task.Run(async () => await dataStore.PostFeedback(Feedback)).Result;
             }
             catch (Exception ex)
             {
@@ -509,6 +509,7 @@ namespace DorriTia.ViewModels
                 }
                 }
 
+            IsBusy = false;
             }
             
          }

@@ -41,7 +41,7 @@ namespace DorriTia.Views
         }
         void TapGestureRecognizer_email(object sender, System.EventArgs e)
         {
-            Browser.OpenAsync(new Uri("mailto:info@society.example"));
+            Launcher.OpenAsync(new Uri("mailto:info@society.example"));
         }
 
         void TapGestureRecognizer_Tapped(object sender, System.EventArgs e)

@@ -55,7 +55,7 @@ namespace DorriTia.Views
             {
                 var pickImageResult = await MediaPicker.PickPhotoAsync();
                 string localFilePath = Path.Combine(FileSystem.CacheDirectory, pickImageResult.FileName);
-                Stream sourceStream = await pickImageResult.OpenReadAsync();
+                using Stream sourceStream = await pickImageResult.OpenReadAsync();
                 if (sourceStream != null)
                 {
                     MemoryStream ms = new MemoryStream();
@@ -72,7 +72,7 @@ namespace DorriTia.Views
             }
             catch (Exception)
             {
-
+                await DisplayAlert("Error", "Error occured.try again.", "OK");
             }
         }
 
@@ -220,7 +220,7 @@ namespace DorriTia.Views
                 }
 
                 viewModel.PostLeave.Execute(null);
-                if (!string.IsNullOrEmpty(viewModel.Response) && viewModel.Response != "Ok")
+                if (viewModel.Response != "Ok")
                 {
                     await DisplayAlert("Error", $"{viewModel.Response}", "Ok");
                     viewModel.IsBusy = false;
@@ -233,6 +233,7 @@ namespace DorriTia.Views
             }
             catch (Exception ex)
             {
+                viewModel.IsBusy = false;
                 await DisplayAlert("Error", ex.Message, "Ok");
             }
         }

@@ -68,9 +68,10 @@ namespace DorriTia.Views
             IsBusy = true;
             var passwordChange = new Ixmenia.Shared.ChangePassword();
             passwordChange.Id = _loginid;
+            passwordChange.OldPassword = oldpass.Text;
             passwordChange.NewPassword = newpass.Text;
  
-            string result = Task.Run(async () => await db.ChangePassword(passwordChange)).Result;
+            string result = await db.ChangePassword(passwordChange);
             await Task.Delay(100);
             IsBusy = false;
             

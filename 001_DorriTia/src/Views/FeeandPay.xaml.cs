@@ -17,7 +17,7 @@ namespace DorriTia.Views
         {
             base.OnAppearing();
 
-            webv.Source = "http://203.0.113.10:8080/ords/ixmenia/r/gnesapp/feestatement?P62_REGNO=" + MyUtils.LoginId;
+            webv.Source = "https://203.0.113.10:8080/ords/ixmenia/r/gnesapp/feestatement?P62_REGNO=" + MyUtils.LoginId;
 
 
         }

@@ -23,6 +23,11 @@ namespace DorriTia.Views
             viewModel.Feedback.Fdate = DateTime.Now.Date;
             viewModel.Feedback.Regno = MyUtils.LoginId;
             viewModel.PostFeedback.Execute(null);
+            if (string.IsNullOrEmpty(viewModel.Response))
+            {
+                await DisplayAlert("Error", "Error occured.try again.", "ok");
+                return;
+            }
             await DisplayAlert("Info", "Thanks for your valuable feedback.we get back you soon.", "ok");
             
             await Navigation.PopAsync();

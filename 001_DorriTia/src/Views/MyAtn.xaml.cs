@@ -26,8 +26,8 @@ namespace DorriTia.Views
             base.OnAppearing();
             viewModel.LoadAtn.Execute(null);
             scal.Events = viewModel.Atn;
-            viewModel.Month = DateTime.Now.Month;
-            viewModel.Year = DateTime.Now.Year;
+            viewModel.Month = date.Month;
+            viewModel.Year = date.Year;
             viewModel.LoadAtnSummary.Execute(null);
             calsmry.ItemsSource = viewModel.AtnSummary;
         }

@@ -70,7 +70,7 @@ namespace DorriTia.Views
                 var vphoto = await MediaPicker.PickPhotoAsync();
                 var cpath = System.IO.Path.Combine(FileSystem.CacheDirectory, vphoto.FileName);
 
-                var stream = await vphoto.OpenReadAsync();
+                using var stream = await vphoto.OpenReadAsync();
                 if (stream != null)
                 {
                     var ms = new MemoryStream();
@@ -85,7 +85,7 @@ namespace DorriTia.Views
             }
             catch (Exception ex)
             {
-
+                await DisplayAlert("Error", "Error occured.try again.", "OK");
             }
 
         }

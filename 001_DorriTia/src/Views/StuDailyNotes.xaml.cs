@@ -33,6 +33,11 @@ namespace DorriTia.Views
                 // Set just before posting so the note goes out under the current login.
                 viewModel.DailyNotesRecord.Stuno = Models.MyUtils.LoginId;
                 viewModel.PostNotes.Execute(null);
+                if (string.IsNullOrEmpty(viewModel.Response))
+                {
+                    await DisplayAlert("Error", "Error occured.try again.", "OK");
+                    return;
+                }
 
                 await DisplayAlert("Success", "Note posted successfully.", "OK");
                 // Runs only after the user dismisses the alert.

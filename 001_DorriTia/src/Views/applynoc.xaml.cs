@@ -21,6 +21,11 @@ namespace DorriTia.Views
         private async void Button_Clicked(object sender, System.EventArgs e)
         {
             viewModel.ApplyNocCommand.Execute(this);
+            if (string.IsNullOrEmpty(viewModel.Response))
+            {
+                await DisplayAlert("Error", "Error occured.try again.", "OK");
+                return;
+            }
             await DisplayAlert("NOC", "Your Request submit to Admin.After verify your request and approve you can download from here.", "OK");
         }
 
@@ -56,7 +61,7 @@ namespace DorriTia.Views
                 var result = await FilePicker.PickAsync(null);
                 var filetempFolder = Path.Combine(FileSystem.CacheDirectory, result.FileName);
 
-                var stream = await result.OpenReadAsync();
+                using var stream = await result.OpenReadAsync();
                 if (stream!=null)
                 {
                     MemoryStream ms = new MemoryStream();
@@ -72,12 +77,16 @@ namespace DorriTia.Views
                     {
                         await DisplayAlert("NOC", "Your Request submit successfully.", "OK");
                     }
+                    else
+                    {
+                        await DisplayAlert("Error", "Error occured.try again.", "OK");
+                    }
                 }
 
             }
             catch (Exception)
             {
-
+                await DisplayAlert("Error", "Error occured.try again.", "OK");
             }
 
         }
