@@ -132,10 +132,7 @@ namespace DorriTia.Tests
             phone.Phone.Back();
             var reason = "Sprained ankle " + Guid.NewGuid().ToString("N").Substring(0, 6);
             phone.Tap("Apply").Choose("Select Leave", "Medical").Tap("camera").Tap("gallery").Type("text:", reason);
-            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", "None");
-            phone.Tap("tick").Shows("+-- Error").Tap("Ok");
-            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", null);
-            phone.Tap("tick");
+            phone.TapOffline("tick", "+-- Error", "Ok").Tap("tick");
             phone.Shows("Leave Confirmation", "Successfully Submitted").Tap("Go to dashboard").Shows("== Dashboard ==");
             File.Delete(photo);
             phone.Tap("Leaves").Shows(reason).Tap("icon_feed").Shows("Leave Attachment", "(image 600x500)");

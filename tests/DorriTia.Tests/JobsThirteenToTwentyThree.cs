@@ -92,11 +92,7 @@ namespace DorriTia.Tests
             using var phone = SignedIn();
             phone.Tap("Complaint").Tap("Send").Shows("All columns must be fill.").Tap("] ok");
             phone.Choose("Complaint About", "Hostal").Tap("Send").Shows("All columns must be fill.").Tap("] ok");
-            phone.Type("Enter text here", "The hostel water heater is broken");
-            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", "None");
-            phone.Tap("Send").Shows("Error occured.try again.").Tap("] ok");
-            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", null);
-            phone.Tap("Send");
+            phone.Type("Enter text here", "The hostel water heater is broken").TapOffline("Send", "Error occured.try again.", "] ok").Tap("Send");
             phone.Shows("Thanks for your valuable feedback").Tap("] ok").Shows("Logout");
             Assert.Contains("Feedback from 201: Hostal: The hostel water heater is broken", server.Output);
         }
@@ -114,11 +110,7 @@ namespace DorriTia.Tests
             using var phone = SignedIn();
             phone.Tap("Daily Notes").Shows("Finished the lab record for this week.").Tap("Add Notes");
             phone.Type("Enter Notes", "short").Tap("Save").Shows("Please enter a note.").Tap("] OK");
-            phone.Type("Enter Notes", "Practised injections on the training dummy.");
-            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", "None");
-            phone.Tap("Save").Shows("Error occured.try again.").Tap("] OK");
-            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", null);
-            phone.Tap("Save");
+            phone.Type("Enter Notes", "Practised injections on the training dummy.").TapOffline("Save", "Error occured.try again.", "] OK").Tap("Save");
             phone.Shows("Note posted successfully.").Tap("] OK").Shows("My Daily Notes", "Practised injections on the training dummy.");
         }
 

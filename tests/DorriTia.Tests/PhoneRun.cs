@@ -80,6 +80,20 @@ namespace DorriTia.Tests
             return this;
         }
 
+        /// <summary>Taps the target with the phone offline, sees what it tells and dismisses it.</summary>
+        public PhoneRun TapOffline(string target, string told, string dismiss)
+        {
+            Environment.SetEnvironmentVariable("DORRITIA_NETWORK", "None");
+            try
+            {
+                return Tap(target).Shows(told).Tap(dismiss);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DORRITIA_NETWORK", null);
+            }
+        }
+
         /// <summary>Picks the campus and signs in as a user does.</summary>
         public PhoneRun SignIn(string campus, string admissionNumber, string password)
         {
