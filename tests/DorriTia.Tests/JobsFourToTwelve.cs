@@ -170,7 +170,7 @@ namespace DorriTia.Tests
             phone.Tap("gallery").Shows("Error occured.try again.").Tap("OK").Tap("camera");
             File.Delete(broken);
             Environment.SetEnvironmentVariable("DORRITIA_PICK", photo);
-            phone.Tap("gallery").Tap("Send").Shows("My Alerts");
+            phone.Tap("gallery").TapOffline("Send", "Error occured.try again.", "] OK").Tap("Send").Shows("My Alerts");
             File.Delete(photo);
             var reply = JsonNode.Parse(server.Get("/medical/student/GetReply?id=2")).AsArray().Single(r => (string)r["Textreply"] == text);
             Assert.NotNull(SKBitmap.Decode(Convert.FromBase64String((string)reply["Doc"])));

@@ -323,11 +323,11 @@ namespace DorriTia.ViewModels
             }
         }
 
-        private async void ExecutePostReply()
+        private void ExecutePostReply()
         {
             IsBusy = true;
             
-                await dataStore.PostReply(Stureply);
+                Response = Task.Run(async () => await dataStore.PostReply(Stureply)).Result;
             
             
            IsBusy = false;

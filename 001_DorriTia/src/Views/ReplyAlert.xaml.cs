@@ -145,7 +145,7 @@ namespace DorriTia.Views
             }
         }
 
-        private void ToolbarItem_Clicked(object sender, EventArgs e)
+        private async void ToolbarItem_Clicked(object sender, EventArgs e)
         {
             viewModel.IsBusy = true;
             if (viewModel.Stureply.Doc!=null)
@@ -160,7 +160,12 @@ namespace DorriTia.Views
             viewModel.Stureply.Cdate = DateTime.Now.Date;
             viewModel.PostReply.Execute(null);
             viewModel.IsBusy = false;
-            Navigation.PopAsync();
+            if (string.IsNullOrEmpty(viewModel.Response))
+            {
+                await DisplayAlert("Error", "Error occured.try again.", "OK");
+                return;
+            }
+            await Navigation.PopAsync();
         }
     }
 }
