@@ -6,11 +6,11 @@ using Xunit;
 namespace DorriTia.Tests
 {
     [Collection("server")]
-    public class JobsThirteenToTwentyThree
+    public class CollegeServiceJobs
     {
         readonly ServerFixture server;
 
-        public JobsThirteenToTwentyThree(ServerFixture server)
+        public CollegeServiceJobs(ServerFixture server)
         {
             this.server = server;
         }

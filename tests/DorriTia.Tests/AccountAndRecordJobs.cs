@@ -13,13 +13,13 @@ using Xunit;
 namespace DorriTia.Tests
 {
     [Collection("server")]
-    public class JobsFourToTwelve
+    public class AccountAndRecordJobs
     {
         const string Medical = "CITY MEDICAL COLLEGE";
 
         readonly ServerFixture server;
 
-        public JobsFourToTwelve(ServerFixture server)
+        public AccountAndRecordJobs(ServerFixture server)
         {
             this.server = server;
         }
