@@ -17,14 +17,14 @@ namespace DorriTia
         {
             InitializeComponent();
 
-            DependencyService.Register<MockDataStore>();
+            DependencyService.Register<DataStore>();
             // Only full internet access counts as online. Limited or local-only access also gets
             // the offline page.
             if (Connectivity.NetworkAccess != NetworkAccess.Internet)
             {
                 MainPage = new Nointernet();
             }else{
-                DependencyService.Register<MockDataStore>();
+                DependencyService.Register<DataStore>();
                 // Registered before the pages that follow are created.
                 Syncfusion.Licensing.SyncfusionLicenseProvider.RegisterLicense("YOUR_SYNCFUSION_LICENSE_KEY");
                 // A missing "loginid" falls back to "-1", so a stored "-1" is treated the same as

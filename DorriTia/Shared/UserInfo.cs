@@ -1,7 +1,7 @@
 namespace Ixmenia.Shared
 {
     /// <summary>
-    /// Posted by MockDataStore.UpdateDeviceId, which no screen calls: no member is read or set.
+    /// Posted by DataStore.UpdateDeviceId, which no screen calls: no member is read or set.
     /// </summary>
     public class UserInfo
     {

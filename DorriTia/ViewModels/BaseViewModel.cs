@@ -10,7 +10,7 @@ namespace DorriTia.ViewModels
         /// <summary>
         /// A store of its own, made with the college signed in at the time.
         /// </summary>
-        public MockDataStore dataStore = new MockDataStore();
+        public DataStore dataStore = new DataStore();
 
         bool isBusy;
         public bool IsBusy

@@ -41,7 +41,7 @@ namespace DorriTia.ViewModels
         public LoginViewModel()
         {
 
-            dataStore = new MockDataStore();
+            dataStore = new DataStore();
 
             dataStore.SetService("MEDICAL");
             LoadCampus = new Command(() => ExecuteLoadCampus());           

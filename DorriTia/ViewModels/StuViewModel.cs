@@ -168,7 +168,7 @@ namespace DorriTia.ViewModels
         {
             // Set on the field, so no change notification is raised during construction.
             mindate = DateTime.Now;
-             dataStore = new MockDataStore();
+             dataStore = new DataStore();
             StuAtn = new ObservableCollection<AtnViewList>();
             Leaves = new ObservableCollection<Stuleave2>();
             AlertLists = new ObservableCollection<AlertList>();

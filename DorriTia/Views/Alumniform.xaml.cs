@@ -15,10 +15,10 @@ namespace DorriTia.Views
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            var MockData = new Services.MockDataStore();
+            var dataStore = new Services.DataStore();
             // OnAppearing runs each time this page is shown, so each showing opens the browser
             // again.
-            await Xamarin.Essentials.Launcher.OpenAsync(new Uri(await MockData.AlumniForm()));
+            await Xamarin.Essentials.Launcher.OpenAsync(new Uri(await dataStore.AlumniForm()));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace DorriTia.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChPassword : ContentPage
     {
-        MockDataStore db;
+        DataStore db;
         string _loginid;
         bool _isforce = false;
         public ChPassword()
@@ -19,7 +19,7 @@ namespace DorriTia.Views
             InitializeComponent();
             BindingContext = this;
             IsBusy = false;
-            db = new MockDataStore();
+            db = new DataStore();
             db.SetService(MyUtils.College);
             _loginid = MyUtils.LoginId;
         }
@@ -28,7 +28,7 @@ namespace DorriTia.Views
             InitializeComponent();
             BindingContext = this;
             IsBusy = false;
-            db = new MockDataStore();
+            db = new DataStore();
             db.SetService(MyUtils.College);
             opass.IsVisible = false;
             _loginid = loginid;

@@ -71,7 +71,7 @@ namespace DorriTia.Views
                     var data = ms.ToArray();
                     viewModel.Stunoc.Docfile = data;
                     ms.Seek(0, SeekOrigin.Begin);
-                    MockDataStore ds = new MockDataStore();
+                    DataStore ds = new DataStore();
                     string response = await ds.UploadNoc(viewModel.Stunoc);
                     if (response == "OK")
                     {
@@ -95,7 +95,7 @@ namespace DorriTia.Views
 
         private void Button_Clicked_1(object sender, System.EventArgs e)
         {
-            Launcher.OpenAsync(new MockDataStore().RestUrl + "/student/DownloadNoc?id=" + MyUtils.LoginId);
+            Launcher.OpenAsync(new DataStore().RestUrl + "/student/DownloadNoc?id=" + MyUtils.LoginId);
 
         }
 

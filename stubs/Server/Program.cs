@@ -1,4 +1,4 @@
-// Stands in for the colleges' REST server, the student API that the app's Services/MockDataStore.cs calls.
+// Stands in for the colleges' REST server, the student API that the app's Services/DataStore.cs calls.
 // One process serves the three colleges under /medical, /nursing and /teaching, each from its part of
 // seed.json, state kept in memory. Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:5080
 using System.Text.Json.Nodes;

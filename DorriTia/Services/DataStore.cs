@@ -12,7 +12,7 @@ using Xamarin.Essentials;
 namespace DorriTia.Services
 {
     //Main Data Store Class
-    public class MockDataStore
+    public class DataStore
     {
         HttpClient client;
 
@@ -41,7 +41,7 @@ namespace DorriTia.Services
                 RestUrl = RestUrl3;
             }
         }
-        public MockDataStore()
+        public DataStore()
         {
             if (MyUtils.College == "MEDICAL")
             {
