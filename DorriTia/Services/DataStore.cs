@@ -61,18 +61,15 @@ namespace DorriTia.Services
         //Student Login
         public async Task<LoginInfo> Login(LoginInfo info)
         {
-            LoginInfo x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}/student/Login/"));
                 var json = JsonConvert.SerializeObject(info);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
-                    x = JsonConvert.DeserializeObject<LoginInfo>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<LoginInfo>(await response.Content.ReadAsStringAsync());
                 }
             }
             return new LoginInfo();
@@ -113,53 +110,44 @@ namespace DorriTia.Services
         //GET LECTURE SLOTS
         public async Task<IEnumerable<LecturePlans>> GetLecturePlans()
         {
-            List<LecturePlans> x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}" + string.Format("/student/GetLecturePlans?courseid={0}", MyUtils.Courseid)));
                 string data = await client.GetStringAsync(uri);
-                x = JsonConvert.DeserializeObject<List<LecturePlans>>(data);
-                return x;
+                return JsonConvert.DeserializeObject<List<LecturePlans>>(data);
             }
             else
             {
-                x = new List<LecturePlans>();
-                return x;
+                return new List<LecturePlans>();
             }
         }
 
         //Get Dialy Notes
         public async Task<List<Dailynotes>> GetNotes()
         {
-            List<Dailynotes> x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}/student/GetDailyNotes?id=" + MyUtils.LoginId));
                 string data = await client.GetStringAsync(uri);
-                x = JsonConvert.DeserializeObject<List<Dailynotes>>(data);
-                return x;
+                return JsonConvert.DeserializeObject<List<Dailynotes>>(data);
             }
             else
             {
-                x = new List<Dailynotes>();
-                return x;
+                return new List<Dailynotes>();
             }
         }
 
         public async Task<Stunoc> GetNoc()
         {
-            Stunoc x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}/student/Getnoc?regno=" + MyUtils.LoginId));
                 string data = await client.GetStringAsync(uri);
-                x = JsonConvert.DeserializeObject<Stunoc>(data);
-                return x;
+                return JsonConvert.DeserializeObject<Stunoc>(data);
             }
             else
             {
-                x = new Stunoc();
-                return x;
+                return new Stunoc();
             }
         }
 
@@ -171,8 +159,7 @@ namespace DorriTia.Services
 
                 var json = JsonConvert.SerializeObject(noc);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -185,53 +172,44 @@ namespace DorriTia.Services
         //Get AlertList
         public async Task<IEnumerable<AlertList>> GetAlerts()
         {
-            List<AlertList> x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}/student/GetAlerts?id=" + MyUtils.LoginId));
                 string data = await client.GetStringAsync(uri);
-                x = JsonConvert.DeserializeObject<List<AlertList>>(data);
-                return x;
+                return JsonConvert.DeserializeObject<List<AlertList>>(data);
             }
             else
             {
-                x = new List<AlertList>();
-                return x;
+                return new List<AlertList>();
             }
         }
 
         //Get Dues list
         public async Task<IEnumerable<StuDue>> GetDueList()
         {
-            List<StuDue> x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}/student/GetStuDue?regno=" + MyUtils.LoginId));
                 string data = await client.GetStringAsync(uri);
-                x = JsonConvert.DeserializeObject<List<StuDue>>(data);
-                return x;
+                return JsonConvert.DeserializeObject<List<StuDue>>(data);
             }
             else
             {
-                x = new List<StuDue>();
-                return x;
+                return new List<StuDue>();
             }
         }
 
         public async Task<IEnumerable<StureceiptHelper>> GetFeeReceiptList()
         {
-            List<StureceiptHelper> x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}/student/GetFeeReceipt?regno=" + MyUtils.LoginId));
                 string data = await client.GetStringAsync(uri);
-                x = JsonConvert.DeserializeObject<List<StureceiptHelper>>(data);
-                return x;
+                return JsonConvert.DeserializeObject<List<StureceiptHelper>>(data);
             }
             else
             {
-                x = new List<StureceiptHelper>();
-                return x;
+                return new List<StureceiptHelper>();
             }
         }
         public async Task<string> PayNow(StuDue due)
@@ -242,8 +220,7 @@ namespace DorriTia.Services
 
                 var json = JsonConvert.SerializeObject(due);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsStringAsync();
@@ -254,18 +231,15 @@ namespace DorriTia.Services
         //Get Stopages
         public async Task<IEnumerable<Stopage>> GetStopage(int? rcode)
         {
-            List<Stopage> x;
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}" + string.Format("/student/GetStopage?id={0}", rcode)));
                 string data = await client.GetStringAsync(uri);
-                x = JsonConvert.DeserializeObject<List<Stopage>>(data);
-                return x;
+                return JsonConvert.DeserializeObject<List<Stopage>>(data);
             }
             else
             {
-                x = new List<Stopage>();
-                return x;
+                return new List<Stopage>();
             }
         }
 
@@ -307,8 +281,7 @@ namespace DorriTia.Services
 
                 var json = JsonConvert.SerializeObject(dailynotes);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -326,8 +299,7 @@ namespace DorriTia.Services
 
                 var json = JsonConvert.SerializeObject(info);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -347,8 +319,7 @@ namespace DorriTia.Services
 
                 var json = JsonConvert.SerializeObject(feedback);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -368,8 +339,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<AtnViewSummary> x = JsonConvert.DeserializeObject<List<AtnViewSummary>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<AtnViewSummary>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -388,8 +358,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<Students> x = JsonConvert.DeserializeObject<List<Students>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<Students>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -407,8 +376,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<Stuleave2> x = JsonConvert.DeserializeObject<List<Stuleave2>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<Stuleave2>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -440,8 +408,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<Downloads> x = JsonConvert.DeserializeObject<List<Downloads>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<Downloads>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -468,8 +435,7 @@ namespace DorriTia.Services
                 var uri = new Uri(string.Format($"{RestUrl}/student/RegisterDevice"));
                 var json = JsonConvert.SerializeObject(user);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -488,8 +454,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<Links> x = JsonConvert.DeserializeObject<List<Links>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<Links>>(await response.Content.ReadAsStringAsync());
                 }
             }
             return new List<Links>();
@@ -504,8 +469,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<Macompanies> x = JsonConvert.DeserializeObject<List<Macompanies>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<Macompanies>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -521,8 +485,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<ParentFeedbackModel> x = JsonConvert.DeserializeObject<List<ParentFeedbackModel>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<ParentFeedbackModel>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -538,8 +501,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<StudentFeedbackView> x = JsonConvert.DeserializeObject<List<StudentFeedbackView>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<StudentFeedbackView>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -566,8 +528,7 @@ namespace DorriTia.Services
 
                 var json = JsonConvert.SerializeObject(new { Answers = answers, Comments = comments });
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
-                HttpResponseMessage response = null;
-                response = await client.PostAsync(uri, content);
+                HttpResponseMessage response = await client.PostAsync(uri, content);
 
                 if (response.IsSuccessStatusCode)
                 {
@@ -589,8 +550,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<Teachers> x = JsonConvert.DeserializeObject<List<Teachers>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<Teachers>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -601,16 +561,14 @@ namespace DorriTia.Services
 
         public async Task<string> PostLeave(Stuleave info)
         {
-            var Connect = Connectivity.NetworkAccess;
             try
             {
-                if (Connect == NetworkAccess.Internet)
+                if (Connectivity.NetworkAccess == NetworkAccess.Internet)
                 {
                     var uri = new Uri(string.Format($"{RestUrl}/student/PostLeave/"));
                     var json = JsonConvert.SerializeObject(info);
                     var content = new StringContent(json, Encoding.UTF8, "application/json");
-                    HttpResponseMessage response = null;
-                    response = await client.PostAsync(uri, content);
+                    HttpResponseMessage response = await client.PostAsync(uri, content);
 
                     if (response.IsSuccessStatusCode)
                     {
@@ -628,16 +586,14 @@ namespace DorriTia.Services
         //Post Reply
         public async Task<string> PostReply(Stureply info)
         {
-            var Connect = Connectivity.NetworkAccess;
             try
             {
-                if (Connect == NetworkAccess.Internet)
+                if (Connectivity.NetworkAccess == NetworkAccess.Internet)
                 {
                     var uri = new Uri(string.Format($"{RestUrl}/student/PostReply/"));
                     var json = JsonConvert.SerializeObject(info);
                     var content = new StringContent(json, Encoding.UTF8, "application/json");
-                    HttpResponseMessage response = null;
-                    response = await client.PostAsync(uri, content);
+                    HttpResponseMessage response = await client.PostAsync(uri, content);
                     if (response.IsSuccessStatusCode)
                     {
                         return await response.Content.ReadAsStringAsync();
@@ -656,8 +612,7 @@ namespace DorriTia.Services
             if (Connectivity.NetworkAccess == NetworkAccess.Internet)
             {
                 var uri = new Uri(string.Format($"{RestUrl}/student/GetProfile?id=" + MyUtils.Regno));
-                DStudents x = JsonConvert.DeserializeObject<DStudents>(await client.GetStringAsync(uri));
-                return x;
+                return JsonConvert.DeserializeObject<DStudents>(await client.GetStringAsync(uri));
             }
             return new DStudents();
         }
@@ -691,8 +646,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<Stureply> x = JsonConvert.DeserializeObject<List<Stureply>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<Stureply>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
@@ -708,8 +662,7 @@ namespace DorriTia.Services
                 HttpResponseMessage response = await client.GetAsync(uri);
                 if (response.IsSuccessStatusCode)
                 {
-                    IEnumerable<SessionList> x = JsonConvert.DeserializeObject<List<SessionList>>(await response.Content.ReadAsStringAsync());
-                    return x;
+                    return JsonConvert.DeserializeObject<List<SessionList>>(await response.Content.ReadAsStringAsync());
                 }
             }
 
