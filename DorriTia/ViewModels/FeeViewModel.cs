@@ -76,8 +76,7 @@ namespace DorriTia.ViewModels
 
         public string GetURL()
         {
-            string payuri = Task.Run( async() => await dataStore.PayNow(selectedStuDue)).Result;
-            return payuri;
+            return Task.Run( async() => await dataStore.PayNow(selectedStuDue)).Result;
         }
 
         [RelayCommand]

@@ -457,8 +457,7 @@ namespace DorriTia.ViewModels
             {
 
 
-                var result = Task.Run(async () => await dataStore.GetProfile()).Result;
-                Profile = result;
+                Profile = Task.Run(async () => await dataStore.GetProfile()).Result;
                 // Copied into shared static state so code outside this view model can read the
                 // course id after the profile loads.
                 MyUtils.Courseid = Profile.Courseid;

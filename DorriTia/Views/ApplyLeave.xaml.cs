@@ -54,7 +54,6 @@ namespace DorriTia.Views
             try
             {
                 var pickImageResult = await MediaPicker.PickPhotoAsync();
-                string localFilePath = Path.Combine(FileSystem.CacheDirectory, pickImageResult.FileName);
                 using Stream sourceStream = await pickImageResult.OpenReadAsync();
                 if (sourceStream != null)
                 {
@@ -84,7 +83,6 @@ namespace DorriTia.Views
             }
             try
             {
-                string localFilePath = Path.Combine(FileSystem.CacheDirectory, photo.FileName);
                 Stream sourceStream = await photo.OpenReadAsync();
                 MemoryStream ms = new MemoryStream();
                 sourceStream.Position = 0;

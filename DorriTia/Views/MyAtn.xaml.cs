@@ -15,7 +15,7 @@ namespace DorriTia.Views
         {
             InitializeComponent();
             viewModel = new StuViewModel();
-            date = DateTime.Now.AddMonths(0);
+            date = DateTime.Now;
             lblmname.Text = DateTimeExtensions.ToMonthName(date);
             scal.Month = date.Month;
             scal.Year = date.Year;

@@ -68,7 +68,6 @@ namespace DorriTia.Views
             try
             {
                 var vphoto = await MediaPicker.PickPhotoAsync();
-                var cpath = System.IO.Path.Combine(FileSystem.CacheDirectory, vphoto.FileName);
 
                 using var stream = await vphoto.OpenReadAsync();
                 if (stream != null)
@@ -98,7 +97,6 @@ namespace DorriTia.Views
                 return;
             try
             {
-                var cpath = System.IO.Path.Combine(FileSystem.CacheDirectory, vphoto.FileName);
                 var stream = await vphoto.OpenReadAsync();
 
                 var ms = new MemoryStream();

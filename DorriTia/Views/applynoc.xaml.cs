@@ -59,7 +59,6 @@ namespace DorriTia.Views
             {
 
                 var result = await FilePicker.PickAsync(null);
-                var filetempFolder = Path.Combine(FileSystem.CacheDirectory, result.FileName);
 
                 using var stream = await result.OpenReadAsync();
                 if (stream!=null)

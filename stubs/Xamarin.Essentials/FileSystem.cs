@@ -1,5 +1,5 @@
 // Stands in for Xamarin.Essentials.FileSystem: the device's folder is DORRITIA_HOME (read at each
-// call; unset, a "dorritia" folder in the temp folder), its cache folder DORRITIA_HOME/cache.
+// call; unset, a "dorritia" folder in the temp folder).
 using System;
 using System.IO;
 
@@ -7,8 +7,6 @@ namespace Xamarin.Essentials
 {
     public static class FileSystem
     {
-        public static string CacheDirectory => Directory.CreateDirectory(Path.Combine(Home, "cache")).FullName;
-
         internal static string Home
         {
             get
